@@ -1,0 +1,122 @@
+using System;
+using System.IO.Compression; //für komprimieren und dekomprimieren
+using System.IO; //für einlesen und speichern der Dateien
+
+namespace BnaEncrypt.Tools
+{
+    /// <summary>
+    /// Komprimiert und dekomprimiert Dateien im GZip-Format
+    /// </summary>
+    public class GZipStreamHelper
+    {
+        /// <summary>
+        /// Puffergröße für das Lesen und Schreiben
+        /// </summary>
+        private const int BUFFERSIZE = 8192;
+
+        /// <summary>
+        /// Holds no state beyond the shared buffer size constant.
+        /// </summary>
+        public GZipStreamHelper() { }
+
+        /// <summary>
+        /// Komprimierung der übergebenen Datei
+        /// Datei wird ausgelesen, anschließend komprimiert und an den gewünschten Pfad gelegt
+        /// </summary>
+        /// <param name="sInputFileName">Dateiname inklusive Verzeichnis der zu bearbeitenden Datei</param>
+        /// <param name="sOutputFileName">Dateiname inklusive Verzeichnis der zu erzeugenden Datei</param>
+        public void CompressFile(string sInputFileName, string sOutputFileName)
+        {
+            // Every exception is caught and only shown in a message box, so the caller never
+            // learns that compression failed and may find a partial or empty output file.
+            try
+            {
+                using (FileStream _oFSInput = new FileStream(sInputFileName, FileMode.Open))
+                {
+                    // FileMode.Create truncates an existing output file before any data is read.
+                    using (FileStream _oFSOutput = new FileStream(sOutputFileName, FileMode.Create))
+                    {
+                        // The GZip stream must be disposed before the output stream so that it
+                        // flushes its last block and the gzip trailer; the nesting order
+                        // guarantees this.
+                        using (GZipStream _oGZipCompress
+                                    = new GZipStream(_oFSOutput, CompressionMode.Compress))
+                        //Eigentliches Komprimieren des GZipStream (GZip = .gz-Dateien)
+                        {
+                            //zu lesende Datei blockweise in einen Datenstrom einlesen:
+                            int iByteCount = 0;
+                            byte[] oByteData = new byte[BUFFERSIZE];
+                            // Reads until Read returns zero; an empty input still yields a valid
+                            // gzip file with no content.
+                            while (true)
+                            {
+                                // read Puffer für Bytedaten
+                                iByteCount = _oFSInput.Read(oByteData, 0, BUFFERSIZE);
+                                //wenn bis zum Ende gelesen, dann brechen
+                                if (iByteCount == 0)
+                                {
+                                    break;
+                                }
+                                //Bytedaten in den Datenstrom schreiben
+                                _oGZipCompress.Write(oByteData, 0, iByteCount);
+                            } //WhileSchleife
+                        }
+                    }
+                }
+            }
+            catch (Exception oEx)
+            {
+                // Needs a Windows Forms message loop context; called from a service this would
+                // block or fail.
+                System.Windows.Forms.MessageBox.Show(oEx.Message);
+            }
+        }
+
+        /// <summary>
+        /// Entkomprimierung der übergebenen Datei
+        /// Datei wird ausgelesen, anschließend dekomprimiert und an den gewünschten Pfad gelegt
+        /// </summary>
+        /// <param name="sInputFileName">Dateiname inklusive Verzeichnis der zu bearbeitenden Datei</param>
+        /// <param name="sOutputFileName">Dateiname inklusive Verzeichnis der zu erzeugenden Datei</param>
+        public void DecompressFile(string sInputFileName, string sOutputFileName)
+        {
+            // Same error handling as compression: failures such as a corrupt gzip header surface
+            // only as a message box.
+            try
+            {
+                using (FileStream _oFSInput = new FileStream(sInputFileName, FileMode.Open))
+                {
+                    using (FileStream _oFSOutput = new FileStream(sOutputFileName, FileMode.Create))
+                    {
+                        // Here the GZip stream wraps the input, the reverse of CompressFile, and
+                        // reads decompressed bytes of any length per call.
+                        using (GZipStream _oGZipDecompress
+                                    = new GZipStream(_oFSInput, CompressionMode.Decompress))
+                        //Eigentliches Dekomprimieren des GZipStream (GZip = .gz-Dateien)
+                        {
+                            //zu lesende Datei blockweise in einen Datenstrom einlesen:
+                            int iByteCount = 0;
+                            byte[] oByteData = new byte[BUFFERSIZE];
+                            while (true)
+                            {
+                                //read(buffer, offset (Verschiebung im Speicher), count(Anzahl zu lesende Bytes))
+                                iByteCount = _oGZipDecompress.Read(oByteData, 0, BUFFERSIZE);
+                                if (iByteCount == 0)
+                                {
+                                    break;
+                                }
+                                // Only the bytes actually returned are written, since the last
+                                // block is usually shorter than 8192.
+                                _oFSOutput.Write(oByteData, 0, iByteCount);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception oEx)
+            {
+                System.Windows.Forms.MessageBox.Show(oEx.Message);
+            }
+        }
+    }
+}
