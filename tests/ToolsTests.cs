@@ -10,8 +10,9 @@ namespace Security.Tests
 {
     public class ToolsTests : IDisposable
     {
-        // Eigenes temporäres Verzeichnis je Test, länger als ein Puffer von 8192 Bytes
+        // Eigenes temporäres Verzeichnis je Test
         private readonly string _sDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        // Testdaten länger als ein Puffer von 8192 Bytes
         private readonly byte[] _arrData = Enumerable.Range(0, 20000).Select(i => (byte)(i * 7 % 251)).ToArray();
 
         public void Dispose()
