@@ -16,11 +16,12 @@ namespace Example
 
             if (_sCommand == "compress" && args.Length == 3)
             {
-                new GZipStreamHelper().CompressFile(args[1], args[2]);
+                // Exit-Code 1, wenn das Werkzeug einen Fehler meldet
+                Environment.ExitCode = new GZipStreamHelper().CompressFile(args[1], args[2]) ? 0 : 1;
             }
             else if (_sCommand == "decompress" && args.Length == 3)
             {
-                new GZipStreamHelper().DecompressFile(args[1], args[2]);
+                Environment.ExitCode = new GZipStreamHelper().DecompressFile(args[1], args[2]) ? 0 : 1;
             }
             else if (_sCommand == "md5" && args.Length == 2)
             {

@@ -26,7 +26,11 @@ namespace Security.Tests
             string _sInput = Path.Combine(_sDir, "in.bin"), _sOutput = Path.Combine(_sDir, "out.gz");
             File.WriteAllBytes(_sInput, _arrData);
 
-            new GZipStreamHelper().CompressFile(_sInput, _sOutput);
+            // Eingabe ist zugleich von einem Leser geöffnet
+            using (File.OpenRead(_sInput))
+            {
+                new GZipStreamHelper().CompressFile(_sInput, _sOutput);
+            }
 
             using (GZipStream _oGZip = new GZipStream(File.OpenRead(_sOutput), CompressionMode.Decompress))
             using (MemoryStream _oResult = new MemoryStream())

@@ -25,13 +25,14 @@ namespace BnaEncrypt.Tools
         /// </summary>
         /// <param name="sInputFileName">Dateiname inklusive Verzeichnis der zu bearbeitenden Datei</param>
         /// <param name="sOutputFileName">Dateiname inklusive Verzeichnis der zu erzeugenden Datei</param>
-        public void CompressFile(string sInputFileName, string sOutputFileName)
+        /// <returns>true, wenn die Datei komprimiert wurde; false nach einem Fehler</returns>
+        public bool CompressFile(string sInputFileName, string sOutputFileName)
         {
-            // Every exception is caught and only shown in a message box, so the caller never
-            // learns that compression failed and may find a partial or empty output file.
+            // Every exception is caught and shown in a message box; the result false tells the
+            // caller that compression failed and the output file may be partial or empty.
             try
             {
-                using (FileStream _oFSInput = new FileStream(sInputFileName, FileMode.Open))
+                using (FileStream _oFSInput = new FileStream(sInputFileName, FileMode.Open, FileAccess.Read))
                 {
                     // FileMode.Create truncates an existing output file before any data is read.
                     using (FileStream _oFSOutput = new FileStream(sOutputFileName, FileMode.Create))
@@ -63,12 +64,14 @@ namespace BnaEncrypt.Tools
                         }
                     }
                 }
+                return true;
             }
             catch (Exception oEx)
             {
                 // Needs a Windows Forms message loop context; called from a service this would
                 // block or fail.
                 System.Windows.Forms.MessageBox.Show(oEx.Message);
+                return false;
             }
         }
 
@@ -78,13 +81,14 @@ namespace BnaEncrypt.Tools
         /// </summary>
         /// <param name="sInputFileName">Dateiname inklusive Verzeichnis der zu bearbeitenden Datei</param>
         /// <param name="sOutputFileName">Dateiname inklusive Verzeichnis der zu erzeugenden Datei</param>
-        public void DecompressFile(string sInputFileName, string sOutputFileName)
+        /// <returns>true, wenn die Datei dekomprimiert wurde; false nach einem Fehler</returns>
+        public bool DecompressFile(string sInputFileName, string sOutputFileName)
         {
-            // Same error handling as compression: failures such as a corrupt gzip header surface
-            // only as a message box.
+            // Same error handling as compression: failures such as a corrupt gzip header are shown
+            // in a message box and give false.
             try
             {
-                using (FileStream _oFSInput = new FileStream(sInputFileName, FileMode.Open))
+                using (FileStream _oFSInput = new FileStream(sInputFileName, FileMode.Open, FileAccess.Read))
                 {
                     using (FileStream _oFSOutput = new FileStream(sOutputFileName, FileMode.Create))
                     {
@@ -112,10 +116,12 @@ namespace BnaEncrypt.Tools
                         }
                     }
                 }
+                return true;
             }
             catch (Exception oEx)
             {
                 System.Windows.Forms.MessageBox.Show(oEx.Message);
+                return false;
             }
         }
     }
