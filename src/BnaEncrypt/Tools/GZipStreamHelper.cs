@@ -110,7 +110,7 @@ namespace BnaEncrypt.Tools
                                     break;
                                 }
                                 // Only the bytes actually returned are written, since the last
-                                // block is usually shorter than 8192.
+                                // block is usually shorter than BUFFERSIZE.
                                 _oFSOutput.Write(oByteData, 0, iByteCount);
                             }
                         }
